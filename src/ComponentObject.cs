@@ -1,0 +1,45 @@
+using System;
+using System.Windows.Forms;
+
+namespace DEVS_Main_Window
+{
+    class ComponentObject
+    {
+        public ComponentObject()
+        {
+            
+        }
+        
+        /// <summary>
+        /// Toggles the sort: None or Ascending becomes Descending, otherwise Ascending, and the
+        /// marker moves to the clicked column.
+        /// </summary>
+        public void SetListViewSort(Object obj, int colIndex)
+        {
+            // Markers are removed from every header first so only one column shows an arrow.
+            for (int i = 0; i < ((ListView)obj).Columns.Count; i++)
+            {
+                ((ListView)obj).Columns[i].Text = ((ListView)obj).Columns[i].Text.Replace(" △", "");
+                ((ListView)obj).Columns[i].Text = ((ListView)obj).Columns[i].Text.Replace(" ▽", "");
+            }
+
+            if (((ListView)obj).Sorting == SortOrder.Ascending || ((ListView)obj).Sorting == SortOrder.None)
+            {
+                ((ListView)obj).ListViewItemSorter = new MyListViewComparer(colIndex, "desc");
+                ((ListView)obj).Sorting = SortOrder.Descending;
+
+                ((ListView)obj).Columns[colIndex].Text = ((ListView)obj).Columns[colIndex].Text +" ▽";
+            }
+            else
+            {
+                ((ListView)obj).ListViewItemSorter = new MyListViewComparer(colIndex, "asc");
+                ((ListView)obj).Sorting = SortOrder.Ascending;
+
+                ((ListView)obj).Columns[colIndex].Text = ((ListView)obj).Columns[colIndex].Text + " △";
+            }
+
+            ((ListView)obj).Sort();
+            ((ListView)obj).ListViewItemSorter = null;
+        }
+    }
+}
