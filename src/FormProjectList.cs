@@ -94,8 +94,16 @@ namespace DEVS_Main_Window
             if ( focusIndex < 0 )
                 return;
 
+            // Choosing the project chosen last time shows a message and keeps the dialog open.
+            if ( lstProjectList.Items[focusIndex].SubItems[0].Text == nameDuplicateCheck )
+            {
+                MessageBox.Show( Messages.ErrorProjectName_01 );
+                return;
+            }
+
             // SubItems[0] is the folder name column, not the date.
             this.ProjectName = lstProjectList.Items[focusIndex].SubItems[0].Text;
+            nameDuplicateCheck = this.ProjectName;
             
             Command cmd = new Command();
             // The copy runs before the dialog closes, so Close only happens after CopySystemDll
