@@ -205,9 +205,8 @@ namespace DEVS_Main_Window
         /// <summary>
         /// Adds "&lt;NAME&gt;.m.cpp" with the name upper-cased, then recurses into each ".m" header
         /// this model's header includes. A name missing from a non-empty reqlist returns false
-        /// without descending; an empty reqlist skips the check. finlist is not checked for
-        /// repeats, so a submodel included twice is added twice. Callers read finlist, not the
-        /// return value.
+        /// without descending; an empty reqlist skips the check. A submodel included twice is
+        /// added once. Callers read finlist, not the return value.
         /// </summary>
         bool reqfile(string fileName, ref List<string> reqlist, ref List<string> finlist)
         {
@@ -215,7 +214,8 @@ namespace DEVS_Main_Window
             {
                 if (reqlist[i].Equals(fileName.ToUpper() + ".m.cpp"))
                 {
-                    finlist.Add(reqlist[i]);
+                    if (!finlist.Contains(reqlist[i]))
+                        finlist.Add(reqlist[i]);
                     break;
                 }
                 else if (reqlist.Count - 1 == i) return false;

@@ -819,7 +819,7 @@ namespace DEVS_Main_Window
                 else
                 {
                     this.UpdateMbaseListBox();
-                    this.TestAtomicModel(selectedItem);
+                    this.TestAtomicModel(selectedItem + ".exe");
                 }
             }
         }

@@ -214,7 +214,7 @@ namespace DEVS_Main_Window
             string cppContent = "";
 
             cppContent =
-                "#include \"MBASE.h\"" + Enter + Enter +
+                "#include \"mbase.h\"" + Enter + Enter +
                 "MBASE::MBASE()" + Enter + "{" + Enter;
 
             for (int i = 0; i < AtomicModelNameList.Count; i++)

@@ -42,7 +42,10 @@ namespace DEVS_Main_Window.Tests
                 Process.Start("touch", @"""C:\MinGW\bin\g++.exe""").WaitForExit();
         }
 
-        /// <summary>A project folder holding the sample models and PES file of stubs/projects/simparc.</summary>
+        /// <summary>
+        /// A project folder holding the sample models and PES file of stubs/projects/simparc, and
+        /// system.dll.
+        /// </summary>
         public string Project(string name)
         {
             string project = Path.Combine(Projects, name);
@@ -53,6 +56,8 @@ namespace DEVS_Main_Window.Tests
                 foreach (string file in Directory.GetFiles(Path.Combine(Stubs, "projects", "simparc", folder)))
                     File.Copy(file, Path.Combine(project, folder, Path.GetFileName(file)));
             }
+            // As choosing it in the Project Setting dialog would have left it.
+            File.Copy(Path.Combine(Root, "system", "system.dll"), Path.Combine(project, "system.dll"));
             return project;
         }
 
