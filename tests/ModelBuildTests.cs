@@ -43,6 +43,13 @@ namespace DEVS_Main_Window.Tests
                     enbase.SelectedItem = "SPEC[p]";
                     Assert.Equal(new[] { Messages.ErrorTransf_01 }, Ui.Run(() => Ui.Click(form, "btnTransform_Click")));
                     Assert.Equal(new[] { "EF.exe" }, Directory.GetFiles(Path.Combine(project, "exebase")).Select(Path.GetFileName));
+
+                    // The hidden "mbase File Gen." button writes the mbase files alone.
+                    enbase.SelectedItem = "EF[p]";
+                    Assert.Equal(new[] { "mbase 파일 생성 완료" }, Ui.Run(() => Ui.Click(form, "mbaseFileGen_Click")));
+                    Assert.Contains("genr = new GENR( model_name );", File.ReadAllText(Path.Combine(project, "mbase.cpp")));
+                    Assert.True(File.Exists(Path.Combine(project, "mbase.h")));
+                    Assert.Single(Directory.GetFiles(Path.Combine(project, "exebase")));
                 }
             }
         }
@@ -75,6 +82,26 @@ namespace DEVS_Main_Window.Tests
                     Assert.Equal(new[] { "Compilation Completed!" }, messages);
                     Assert.True(File.Exists(Path.Combine(project, "exebase", "TOP.exe")));
                     Assert.Equal(new[] { "TOP.exe" }, Ui.Items(Ui.Get<ListView>(form, "lstExe")));
+                }
+            }
+        }
+
+        [Fact]
+        public void EachJobAsksForAnItemWhenNoneIsChosen()
+        {
+            using (Layout layout = new Layout())
+            {
+                layout.Project("P");
+                using (FormSimulation form = layout.Simulation("P"))
+                {
+                    foreach (string handler in new[] { "btnTest_Click", "btnTransform_Click", "mbaseFileGen_Click", "btnSimulate_Click" })
+                        Assert.Equal(new[] { Messages.ErrorAllTab_01 }, Ui.Run(() => Ui.Click(form, handler)));
+
+                    Assert.Equal(new[] { Messages.ErrorAllTab_01 }, Ui.Run(() => Ui.Click(form, "btnCompile_Click"), dialog =>
+                    {
+                        Ui.Click(dialog, "btnApply_Click");
+                        dialog.Close();
+                    }));
                 }
             }
         }
