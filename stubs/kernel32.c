@@ -7,7 +7,6 @@
  * kept and passed over.
  */
 #include <stdio.h>
-#include <stdlib.h>
 #include <string.h>
 #include <strings.h>
 #include <ctype.h>
