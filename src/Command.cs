@@ -4,6 +4,7 @@ using System.Diagnostics;
 using System.IO;
 using System.Windows.Forms;
 using System.Text.RegularExpressions;
+using System.Threading.Tasks;
 
 namespace DEVS_Main_Window {
     /// <summary>
@@ -135,11 +136,11 @@ namespace DEVS_Main_Window {
             // Closing stdin ends cmd; without it ReadToEnd below would wait forever.
             pro.StandardInput.Close();
 
+            // Stdout is drained on its own while stderr is read, so a full pipe stops neither side.
+            Task<string> stdout = pro.StandardOutput.ReadToEndAsync();
             //this string gets CMD window's error message
             string strErrorRes = pro.StandardError.ReadToEnd();
-            // Stdout is drained only after stderr; if g++ filled the stdout pipe first, both
-            // processes could wait on each other.
-            string strRes = pro.StandardOutput.ReadToEnd();
+            string strRes = stdout.Result;
 
             pro.WaitForExit();
 
@@ -165,9 +166,10 @@ namespace DEVS_Main_Window {
 
             pro.StandardInput.Close();
 
+            Task<string> stdout = pro.StandardOutput.ReadToEndAsync();
             //this string gets CMD window's error message
             string strErrorRes = pro.StandardError.ReadToEnd();
-            string strRes = pro.StandardOutput.ReadToEnd();
+            string strRes = stdout.Result;
 
             pro.WaitForExit();
 
@@ -191,9 +193,10 @@ namespace DEVS_Main_Window {
             
             pro.StandardInput.Close();
 
+            Task<string> stdout = pro.StandardOutput.ReadToEndAsync();
             //this string gets CMD window's error message
             string strErrorRes = pro.StandardError.ReadToEnd();
-            comArg = pro.StandardOutput.ReadToEnd();
+            comArg = stdout.Result;
 
             pro.WaitForExit();
 
@@ -371,7 +374,7 @@ namespace DEVS_Main_Window {
 
                             idx = errList[i].IndexOf('\'');
                             idx2 = errList[i].IndexOf('\'', idx + 1);
-                            errStr += "\nError Function : " + errList[i].Substring(idx + 1, idx2 - idx);
+                            errStr += "\nError Function : " + errList[i].Substring(idx + 1, idx2 - idx - 1);
 
                             idx = errList[i + 1].IndexOf(':');
                             idx2 = errList[i + 1].IndexOf(':', idx + 1);
@@ -400,8 +403,8 @@ namespace DEVS_Main_Window {
                 default:
                 case compileMode.modelTest:
                 case compileMode.coupledModel:
-                    // exeFile was the source path; after a successful move it no longer exists
-                    // there, so this branch is true only when no move happened.
+                    // MoveTo points exeFile at the destination, so it exists only after a
+                    // successful move.
                     if (exeFile.Exists) {
                         MessageBox.Show("Compilation Completed!");
                     }
@@ -498,8 +501,8 @@ namespace DEVS_Main_Window {
         //to executionPath/system/system.dll
         public void CopySystemDll(string projectName)
         {
-            // Relative to the working directory; if the folder is missing, GetFiles throws and
-            // nothing is copied.
+            // Relative to the working directory; if the folder is missing, GetFiles throws, its
+            // message is shown and nothing is copied.
             string baseDllPath = "..\\system";
             string targetDllPath = projectPath + "\\" + projectName;
 
@@ -510,8 +513,9 @@ namespace DEVS_Main_Window {
                 DirectoryInfo dic = new DirectoryInfo(baseDllPath);
                 fileInfos = dic.GetFiles("*.*", SearchOption.AllDirectories);
             }
-            catch
+            catch (Exception ex)
             {
+                MessageBox.Show(ex.Message);
                 return ;
             }
 

@@ -43,6 +43,7 @@ namespace DEVS_Main_Window
             DEVS_Main_Window.FormSimulation formSimulation = new DEVS_Main_Window.FormSimulation();
             formSimulation.ShowDialog();
             formSimulation.BringToFront();
+            formSimulation.Dispose();
         }
 
         /// <summary>

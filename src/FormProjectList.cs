@@ -44,7 +44,7 @@ namespace DEVS_Main_Window
             // Preselects the first row so Apply works without a click. A missing or empty folder
             // leaves the list empty.
             if ( lstProjectList.Items.Count > 0 )
-                lstProjectList.Items[0].Selected = true;
+                lstProjectList.Items[0].Selected = lstProjectList.Items[0].Focused = true;
             lstProjectList.Select();
         }
 

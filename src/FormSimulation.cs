@@ -179,6 +179,7 @@ namespace DEVS_Main_Window
             txtProjectName.Text = f.ProjectName;
 
             WritePrivateProfileString("ProjectPath", "MAIN_PATH", f.ProjectName, filePath);
+            f.Dispose();
         }
         #endregion
 

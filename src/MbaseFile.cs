@@ -29,7 +29,7 @@ namespace DEVS_Main_Window
             mbaseDic.Clear();
             
             // mbase is scanned before test. Keys are shared across both folders, so a name already
-            // added makes Add throw, and the catch ends that folder's scan there.
+            // added from mbase keeps its entry and the test folder's file is passed over.
             SetDic( ConstVars.folder.mbase );
             SetDic( ConstVars.folder.test );
         }
@@ -71,6 +71,9 @@ namespace DEVS_Main_Window
                     if (CheckLibraryFiles(filename))
                         continue;
 
+                    if (mbaseDic.ContainsKey(filename))
+                        continue;
+
                     _FileInform = GetFileInfo(path, filename);
                     mbaseDic.Add(filename, _FileInform);
                 }
@@ -103,18 +106,17 @@ namespace DEVS_Main_Window
         {
             FileInform _FileInform = new FileInform();
 
-            // Matching is by substring and ".h" is tested first, so any name containing ".h"
-            // anywhere, such as "x.hpp", is treated as a header.
-            if ( fileName.Contains( ".h" ) )
+            // Only a name ending in ".h" is a header; "x.hpp" is none of these kinds.
+            if ( fileName.EndsWith( ".h" ) )
             {
                 _FileInform.Ext = extensionName.header;
-                _FileInform.Type = GetModelType(fileName);
+                _FileInform.Type = GetModelType(path, fileName);
             }
 
             else if ( fileName.Contains( ".cpp" ) )
             {
                 _FileInform.Ext = extensionName.source;
-                _FileInform.Type = GetModelType(fileName); 
+                _FileInform.Type = GetModelType(path, fileName); 
             }
 
             else if ( fileName.Contains( ".exe" ))
@@ -142,17 +144,17 @@ namespace DEVS_Main_Window
         }
 
         // .m.h , .m.cpp 파일이 atomic , coupled 중 어떤 종류인지 열어 확인.
-        private modelType GetModelType( string fileName )
+        private modelType GetModelType( ConstVars.folder path, string fileName )
         {
             ConstVars _ConstVars = new ConstVars();
             string pathMbase = "";
 
             {
-                pathMbase = pathMbase + _ConstVars.GetPath(ConstVars.folder.mbase) + "\\" + fileName;
+                pathMbase = pathMbase + _ConstVars.GetPath(path) + "\\" + fileName;
             }
             
-            // The file is always read from the mbase folder, even when it was listed under test. A
-            // read failure throws and ends the current folder scan.
+            // The file is read from the folder it was listed in. A read failure throws and ends the
+            // current folder scan.
             string[] stringArray = File.ReadAllLines( pathMbase );
            
             if (stringArray.Length != 0)

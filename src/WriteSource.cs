@@ -319,7 +319,7 @@ namespace DEVS_Main_Window
                         sw = new StreamWriter(stream, Encoding.Default);
                         break;
                     case fileType.SimulationMainCpp:
-                        break;
+                        return false;
                     case fileType.TransformMainCpp:
                         stream = new FileStream(path + "\\" + baseName + ".cpp", FileMode.OpenOrCreate, FileAccess.ReadWrite);
                         sw = new StreamWriter(stream, Encoding.Default);

@@ -95,8 +95,8 @@ namespace DEVS_Main_Window
         // pure tree를 확인함.
         public bool IsPureTree()
         {
-            // Returns false at the first item whose first attribute is type="specialization". A
-            // read error shows a message and still returns true.
+            // Returns false, with the file closed, at the first item whose first attribute is
+            // type="specialization". A read error shows a message and still returns true.
             try
             {
                 xmlreader = XmlReader.Create(xmlFullPath, xmlsetting);
@@ -108,7 +108,10 @@ namespace DEVS_Main_Window
                         if (xmlreader.MoveToFirstAttribute())
                         {
                             if (xmlreader.Name == "type" && xmlreader.Value == "specialization")
+                            {
+                                xmlreader.Close();
                                 return false;
+                            }
                         }
                     }
                 }

@@ -30,7 +30,7 @@ namespace DEVS_Main_Window.Tests
                 Assert.True(failed);
 
                 string errors = string.Join("\r\n", "mbase.cpp: In function 'int main()':", "mbase.cpp:3:5: error: 'x' was not declared", "    3 | x = 1;", "      | ^", "cut");
-                Assert.Equal(new[] { "Transformation Failed!\n\r\n\nError File : mbase.cpp\nError Function : int main()'\nError Line : :3" +
+                Assert.Equal(new[] { "Transformation Failed!\n\r\n\nError File : mbase.cpp\nError Function : int main()\nError Line : :3" +
                     "\nError Reason : error: 'x' was not declared\n    3 | x = 1;\n      | ^" },
                     Ui.Run(() => failed = new Command("EF[p]").MoveExecutableFile(Command.compileMode.Transformation, errors)));
                 Assert.True(failed);

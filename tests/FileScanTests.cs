@@ -29,11 +29,15 @@ namespace DEVS_Main_Window.Tests
                 Write(mbase, "system.dll");
                 Write(mbase, "libstdc++-6.dll");
                 Write(mbase, "OLD.exe");
-                Write(Path.Combine(mbase, "atomic-model-exebase"), "ATOM.exe");
+                string test = Path.Combine(mbase, "atomic-model-exebase");
+                Write(test, "ATOM.exe");
+                // A name that mbase holds too, and a model that only the test folder holds.
+                Write(test, "OLD.exe");
+                Write(test, "EXTRA.m.h", "// ATOMIC_MODELS\n");
                 new ConstVars(layout.Projects, "P");
 
                 MbaseFile files = new MbaseFile();
-                Assert.Equal(new[] { "ATOM" }, files.GetMbaseFileList(FileInform.extensionName.header));
+                Assert.Equal(new[] { "ATOM", "EXTRA" }, files.GetMbaseFileList(FileInform.extensionName.header));
                 Assert.Equal(new[] { "ATOM.m.cpp" }, files.GetMbaseFileList(FileInform.extensionName.source));
                 Assert.Equal(new[] { "OLD.exe" }, files.GetMbaseFileList(FileInform.extensionName.exeCoupled));
                 Assert.Equal(new[] { "ATOM.exe" }, files.GetMbaseFileList(FileInform.extensionName.exeAtomic));

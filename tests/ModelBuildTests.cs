@@ -1,5 +1,7 @@
+using System;
 using System.IO;
 using System.Linq;
+using System.Threading.Tasks;
 using System.Windows.Forms;
 using Xunit;
 
@@ -25,6 +27,30 @@ namespace DEVS_Main_Window.Tests
         }
 
         [Fact]
+        public void CompileReadsBothOutputsOfACompilerThatWritesMoreThanAPipeHolds()
+        {
+            using (Layout layout = new Layout())
+            {
+                layout.Project("P");
+                string compiler = Path.Combine(layout.Root, "noisy", "g++"), path = Environment.GetEnvironmentVariable("PATH");
+                // A g++ that writes more to standard output than a pipe holds, then a line to standard error.
+                layout.Script(compiler);
+                File.AppendAllText(compiler, "head -c 200000 /dev/zero\necho done >&2\n");
+                new ConstVars(layout.Projects, "P");
+                Environment.SetEnvironmentVariable("PATH", Path.GetDirectoryName(compiler) + ":" + path);
+                try
+                {
+                    Command cmd = new Command("GENR");
+                    cmd.OpenCmd();
+                    Task<string> compile = Task.Run(() => cmd.CompileModelTest("GENR"));
+                    Assert.True(compile.Wait(60000));
+                    Assert.Equal("done\n", compile.Result);
+                }
+                finally { Environment.SetEnvironmentVariable("PATH", path); }
+            }
+        }
+
+        [Fact]
         public void TransformationBuildsThePesAndRefusesANonPureTree()
         {
             using (Layout layout = new Layout())
@@ -43,6 +69,8 @@ namespace DEVS_Main_Window.Tests
                     enbase.SelectedItem = "SPEC[p]";
                     Assert.Equal(new[] { Messages.ErrorTransf_01 }, Ui.Run(() => Ui.Click(form, "btnTransform_Click")));
                     Assert.Equal(new[] { "EF.exe" }, Directory.GetFiles(Path.Combine(project, "exebase")).Select(Path.GetFileName));
+                    // The refused PES is left closed, so it can be mended.
+                    File.WriteAllText(Path.Combine(project, "enbase", "SPEC[p].xml"), "<pes/>");
 
                     // The hidden "mbase File Gen." button writes the mbase files alone.
                     enbase.SelectedItem = "EF[p]";
