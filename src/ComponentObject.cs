@@ -19,23 +19,23 @@ namespace DEVS_Main_Window
             // Markers are removed from every header first so only one column shows an arrow.
             for (int i = 0; i < ((ListView)obj).Columns.Count; i++)
             {
-                ((ListView)obj).Columns[i].Text = ((ListView)obj).Columns[i].Text.Replace(" △", "");
-                ((ListView)obj).Columns[i].Text = ((ListView)obj).Columns[i].Text.Replace(" ▽", "");
+                ((ListView)obj).Columns[i].Text = ((ListView)obj).Columns[i].Text.Replace(ConstVars.symbolAsc, "");
+                ((ListView)obj).Columns[i].Text = ((ListView)obj).Columns[i].Text.Replace(ConstVars.symbolDesc, "");
             }
 
             if (((ListView)obj).Sorting == SortOrder.Ascending || ((ListView)obj).Sorting == SortOrder.None)
             {
-                ((ListView)obj).ListViewItemSorter = new MyListViewComparer(colIndex, "desc");
+                ((ListView)obj).ListViewItemSorter = new MyListViewComparer(colIndex, ConstVars.sortDesc);
                 ((ListView)obj).Sorting = SortOrder.Descending;
 
-                ((ListView)obj).Columns[colIndex].Text = ((ListView)obj).Columns[colIndex].Text +" ▽";
+                ((ListView)obj).Columns[colIndex].Text = ((ListView)obj).Columns[colIndex].Text + ConstVars.symbolDesc;
             }
             else
             {
-                ((ListView)obj).ListViewItemSorter = new MyListViewComparer(colIndex, "asc");
+                ((ListView)obj).ListViewItemSorter = new MyListViewComparer(colIndex, ConstVars.sortAsc);
                 ((ListView)obj).Sorting = SortOrder.Ascending;
 
-                ((ListView)obj).Columns[colIndex].Text = ((ListView)obj).Columns[colIndex].Text + " △";
+                ((ListView)obj).Columns[colIndex].Text = ((ListView)obj).Columns[colIndex].Text + ConstVars.symbolAsc;
             }
 
             ((ListView)obj).Sort();

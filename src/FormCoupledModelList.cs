@@ -103,11 +103,11 @@ namespace DEVS_Main_Window
             {
                 for (int i = 0; i < line_count; i++)
                 {
-                    if (lines[i].Contains("ATOMIC_MODELS")) { return FileInform.modelType.atomicModel; }
-                    else if (lines[i].Contains("InternalTransitionFunc")) { return FileInform.modelType.atomicModel; }
+                    if (lines[i].Contains(ConstVars.sourceAtomicModels)) { return FileInform.modelType.atomicModel; }
+                    else if (lines[i].Contains(ConstVars.sourceIntTransFunc)) { return FileInform.modelType.atomicModel; }
 
-                    else if (lines[i].Contains("DIGRAPH_MODELS")) { return FileInform.modelType.coupledModel; }
-                    else if (lines[i].Contains("AddCoupling")) { return FileInform.modelType.coupledModel; }
+                    else if (lines[i].Contains(ConstVars.sourceDigraphModels)) { return FileInform.modelType.coupledModel; }
+                    else if (lines[i].Contains(ConstVars.sourceAddCoupling)) { return FileInform.modelType.coupledModel; }
                 }
             }
             return FileInform.modelType.na;
@@ -143,7 +143,7 @@ namespace DEVS_Main_Window
             // Nothing selected: warn and keep the form open.
             if (Index == -1)
             {
-                System.Windows.Forms.MessageBox.Show("Select a Item in Listbox!");
+                MessageBox.Show(Messages.ErrorAllTab_01);
                 return;
             }
 

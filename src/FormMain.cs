@@ -23,7 +23,7 @@ namespace DEVS_Main_Window
         {
             // Tag is "NODEBUG" as designed; only a Tag of "DEBUG" turns on debug mode and opens
             // the simulation dialog at load.
-            if (this.Tag.ToString() == "DEBUG")
+            if (this.Tag.ToString() == ConstVars.strDebug)
             {
                 ConstVars.debugMode = true;
                 btnSimulation.PerformClick();
@@ -34,7 +34,7 @@ namespace DEVS_Main_Window
         {
             ProcessStartInfo startInfo = new ProcessStartInfo();
             // Relative path, resolved against the current working directory.
-            startInfo.FileName = @".\SES-Editor.exe";
+            startInfo.FileName = ConstVars.exeSesEditor;
             Process.Start(startInfo);
         }
 

@@ -74,7 +74,7 @@ namespace DEVS_Main_Window
             // depends on that compiler.
             if (!CheckMinGW())
             {
-                MessageBox.Show("Install MinGW!");
+                MessageBox.Show(Messages.ErrorMinGW);
 
                 Application.OpenForms["FormSimulation"].Close();
             }
@@ -361,7 +361,7 @@ namespace DEVS_Main_Window
             int idx = lstEnbase.SelectedIndex;
             if (this.CheckListBoxIndex(idx))
             {// -1 이면
-                MessageBox.Show("Select a Item in Listbox!");
+                MessageBox.Show(Messages.ErrorAllTab_01);
                 return;
             }
             string selectedItem = (string)lstEnbase.Items[idx];
@@ -415,7 +415,7 @@ namespace DEVS_Main_Window
             }
             else
             {
-                MessageBox.Show("Not Pure Tree.");
+                MessageBox.Show(Messages.ErrorTransf_01);
                 return;
             }
         }
@@ -683,7 +683,7 @@ namespace DEVS_Main_Window
             }
             catch
             {
-                MessageBox.Show("Select a Item in Listbox!");
+                MessageBox.Show(Messages.ErrorAllTab_01);
                 return;
             }
 
@@ -793,7 +793,7 @@ namespace DEVS_Main_Window
             int idx = lstMbase.SelectedIndex;
             if (this.CheckListBoxIndex(idx))
             {// -1 이면
-                MessageBox.Show("Select a Item in Listbox!");
+                MessageBox.Show(Messages.ErrorAllTab_01);
                 return;
             }
             string selectedItem = (string)lstMbase.Items[idx];
@@ -888,7 +888,7 @@ namespace DEVS_Main_Window
         {
             if (txtProjectName.Text == "")
             {
-                MessageBox.Show("Select Project!");
+                MessageBox.Show(Messages.ErrorSim_01);
                 return;
             }
 
@@ -929,7 +929,7 @@ namespace DEVS_Main_Window
             int idx = lstEnbase.SelectedIndex;
             if (this.CheckListBoxIndex(idx))
             {// -1 이면
-                MessageBox.Show("Select a Item in Listbox!");
+                MessageBox.Show(Messages.ErrorAllTab_01);
                 return;
             }
             string selectedItem = (string)lstEnbase.Items[idx];

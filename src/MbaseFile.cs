@@ -163,16 +163,16 @@ namespace DEVS_Main_Window
                 // before the coupled ones, so a line holding both counts as atomic.
                 for (int i = 0; i < stringArray.Length; i++)
                 {
-                    if (stringArray[i].Contains("ATOMIC_MODELS"))
+                    if (stringArray[i].Contains(ConstVars.sourceAtomicModels))
                         return modelType.atomicModel;
 
-                    if (stringArray[i].Contains("InternalTransitionFunc"))
+                    if (stringArray[i].Contains(ConstVars.sourceIntTransFunc))
                         return modelType.atomicModel;
 
-                    if (stringArray[i].Contains("DIGRAPH_MODELS"))
+                    if (stringArray[i].Contains(ConstVars.sourceDigraphModels))
                         return modelType.coupledModel;
 
-                    if (stringArray[i].Contains("AddCoupling"))
+                    if (stringArray[i].Contains(ConstVars.sourceAddCoupling))
                         return modelType.coupledModel;
                 }
             }

@@ -12,7 +12,7 @@ namespace DEVS_Main_Window
     {
 
         private int col;
-        public string sort = "asc";
+        public string sort = ConstVars.sortAsc;
 
         public MyListViewComparer()
         {
@@ -30,7 +30,7 @@ namespace DEVS_Main_Window
         /// </summary>
         public int Compare(object x, object y)
         {
-            if (sort == "asc")
+            if (sort == ConstVars.sortAsc)
                 return String.Compare(((ListViewItem)x).SubItems[col].Text, ((ListViewItem)y).SubItems[col].Text);
             else
                 return String.Compare(((ListViewItem)y).SubItems[col].Text, ((ListViewItem)x).SubItems[col].Text);

@@ -325,11 +325,11 @@ namespace DEVS_Main_Window
                         sw = new StreamWriter(stream, Encoding.Default);
                         break;
                     case fileType.MbaseCpp:
-                        stream = new FileStream(path + "\\mbase.cpp", FileMode.OpenOrCreate, FileAccess.ReadWrite);
+                        stream = new FileStream(path + "\\" + ConstVars.mbaseCppFileName, FileMode.OpenOrCreate, FileAccess.ReadWrite);
                         sw = new StreamWriter(stream, Encoding.Default);
                         break;
                     case fileType.MbaseHeader:
-                        stream = new FileStream(path + "\\mbase.h", FileMode.OpenOrCreate, FileAccess.ReadWrite);
+                        stream = new FileStream(path + "\\" + ConstVars.mbaseHeaderFileName, FileMode.OpenOrCreate, FileAccess.ReadWrite);
                         sw = new StreamWriter(stream, Encoding.Default);
                         break;
                 }
@@ -399,8 +399,8 @@ namespace DEVS_Main_Window
                     }
                     break;
                 case fileType.MbaseCpp:
-                    movePath = fileStart + "mbase.cpp";
-                    moveToPath = fileEnd + "\\mbase.cpp";
+                    movePath = fileStart + ConstVars.mbaseCppFileName;
+                    moveToPath = fileEnd + "\\" + ConstVars.mbaseCppFileName;
                     file = new FileInfo(movePath);
                     fileToMove = new FileInfo(moveToPath);
                     if (fileToMove.Exists) fileToMove.Delete();
@@ -413,8 +413,8 @@ namespace DEVS_Main_Window
                     }
                     break;
                 case fileType.MbaseHeader:
-                    movePath = fileStart + "mbase.h";
-                    moveToPath = fileEnd + "\\mbase.h";
+                    movePath = fileStart + ConstVars.mbaseHeaderFileName;
+                    moveToPath = fileEnd + "\\" + ConstVars.mbaseHeaderFileName;
                     file = new FileInfo(movePath);
                     fileToMove = new FileInfo(moveToPath);
                     if (fileToMove.Exists) fileToMove.Delete();

@@ -20,7 +20,7 @@ namespace DEVS_Main_Window
 		{
             // The path is fixed from the static ConstVars fields at construction; later changes to
             // them do not affect this instance.
-            xmlFullPath = ConstVars.projectPath + "\\" + ConstVars.projectName + "\\" + "enbase" + "\\" + fileName;
+            xmlFullPath = ConstVars.projectPath + "\\" + ConstVars.projectName + "\\" + ConstVars.pathEnbase + "\\" + fileName;
             OpenXmlFile();
 		}
 		
@@ -53,7 +53,7 @@ namespace DEVS_Main_Window
                 while (xmlreader.Read())
                 {
                     // Setting is Reading xml
-                    if (xmlreader.Name == "item")
+                    if (xmlreader.Name == ConstVars.attrItem)
                     {
                         // End tags also carry the name "item", but they have no attributes, so
                         // they are skipped here.
@@ -62,15 +62,15 @@ namespace DEVS_Main_Window
                             table[num - 1] = new Hashtable();
 
                             // node Type Attribute is "Type"
-                            if (xmlreader.Name == "type")
+                            if (xmlreader.Name == ConstVars.attrType)
                                 table[num - 1].Add(xmlreader.Name, xmlreader.Value);
 
                             while ( xmlreader.MoveToNextAttribute() )
                             {
-                                if ( ( xmlreader.Name == "model" ||
-                                                xmlreader.Name == "name" ||
-                                                xmlreader.Name == "members" ) ||
-                                                xmlreader.Name == "parent" )
+                                if ( ( xmlreader.Name == ConstVars.attrModel ||
+                                                xmlreader.Name == ConstVars.attrName ||
+                                                xmlreader.Name == ConstVars.attrMember ) ||
+                                                xmlreader.Name == ConstVars.attrParent )
                                     table[num - 1].Add(xmlreader.Name, xmlreader.Value);
                             }
 
@@ -103,11 +103,11 @@ namespace DEVS_Main_Window
 
                 while ( xmlreader.Read() )
                 {
-                    if (xmlreader.Name == "item")
+                    if (xmlreader.Name == ConstVars.attrItem)
                     {
                         if (xmlreader.MoveToFirstAttribute())
                         {
-                            if (xmlreader.Name == "type" && xmlreader.Value == "specialization")
+                            if (xmlreader.Name == ConstVars.attrType && xmlreader.Value == ConstVars.attrSpec)
                             {
                                 xmlreader.Close();
                                 return false;
