@@ -112,8 +112,6 @@ namespace DEVS_Main_Window {
             pro.StartInfo = proInfo;
             pro.Start();
 
-            string path = projectPath.Substring(0, 2);
-
             pro.StandardInput.Write(vsBinPath + Environment.NewLine);
             // The path is quoted so project folders with spaces still work; the g++ command then
             // runs with the project folder as its working directory.
@@ -124,12 +122,8 @@ namespace DEVS_Main_Window {
         public string CompileTransformation() {
             ExecuteVcvars32File();
 
-            //this string is for send compile command
-            string strMessage = "";
-            
-
-            //transformation command
-            strMessage = GetCompileCommand(compileMode.Transformation);
+            //this string is for send compile command (transformation command)
+            string strMessage = GetCompileCommand(compileMode.Transformation);
 
             pro.StandardInput.Write(strMessage + Environment.NewLine);
             
@@ -140,7 +134,7 @@ namespace DEVS_Main_Window {
             Task<string> stdout = pro.StandardOutput.ReadToEndAsync();
             //this string gets CMD window's error message
             string strErrorRes = pro.StandardError.ReadToEnd();
-            string strRes = stdout.Result;
+            stdout.Wait();
 
             pro.WaitForExit();
 
@@ -151,15 +145,12 @@ namespace DEVS_Main_Window {
         public string CompileModelTest(string mbase) {
             ExecuteVcvars32File();
 
-            //this string is for send compile command
-            string strMessage = "";
             // Model test builds only baseName.m.cpp, so any list left over from an earlier call is
             // dropped.
             mbaseList.Clear();
 
-            // clear mbaseList for modelTest
-
-            strMessage = GetCompileCommand(compileMode.modelTest);
+            //this string is for send compile command
+            string strMessage = GetCompileCommand(compileMode.modelTest);
             
 
             pro.StandardInput.Write(strMessage + Environment.NewLine);
@@ -169,7 +160,7 @@ namespace DEVS_Main_Window {
             Task<string> stdout = pro.StandardOutput.ReadToEndAsync();
             //this string gets CMD window's error message
             string strErrorRes = pro.StandardError.ReadToEnd();
-            string strRes = stdout.Result;
+            stdout.Wait();
 
             pro.WaitForExit();
 
@@ -180,14 +171,12 @@ namespace DEVS_Main_Window {
         public string CompileCoupledModel(List<string> fileList) {
             ExecuteVcvars32File();
 
-            //this string is for send compile command
-            string strMessage = "";
-            string comArg = "";
             // The caller's list is stored, not copied, so later changes to it affect the next
             // command built here.
             mbaseList = fileList;
             
-            strMessage = GetCompileCommand(compileMode.coupledModel);
+            //this string is for send compile command
+            string strMessage = GetCompileCommand(compileMode.coupledModel);
             
             pro.StandardInput.Write(strMessage + Environment.NewLine);
             
@@ -196,7 +185,7 @@ namespace DEVS_Main_Window {
             Task<string> stdout = pro.StandardOutput.ReadToEndAsync();
             //this string gets CMD window's error message
             string strErrorRes = pro.StandardError.ReadToEnd();
-            comArg = stdout.Result;
+            stdout.Wait();
 
             pro.WaitForExit();
 
@@ -311,8 +300,6 @@ namespace DEVS_Main_Window {
         //projects/projectName/mbase/atomic_model_exebase   [modelTest]
         //projects/projectName/exebase                      [Coupled and Transformation]
         public bool MoveExecutableFile(compileMode mode, string err) {
-            
-            string executableFilesPath = projectPath;
             string fileDic = "";
             // determin the destination path by compile mode
             switch (mode) {
@@ -333,7 +320,7 @@ namespace DEVS_Main_Window {
                 dic.Create();
 
             // the state executable file(*.exe) and destination file path
-            string source = executableFilesPath + "\\" + baseName + ".exe";
+            string source = projectPath + "\\" + baseName + ".exe";
             // Only the destination name loses "[p]"; baseName stays changed after this call, so
             // later calls on this object use the stripped name.
             baseName = baseName.Replace("[p]", ""); // in transformation mode, remove [p] in destination file name

@@ -16,30 +16,32 @@ namespace DEVS_Main_Window
         /// </summary>
         public void SetListViewSort(Object obj, int colIndex)
         {
+            ListView listView = (ListView)obj;
+
             // Markers are removed from every header first so only one column shows an arrow.
-            for (int i = 0; i < ((ListView)obj).Columns.Count; i++)
+            for (int i = 0; i < listView.Columns.Count; i++)
             {
-                ((ListView)obj).Columns[i].Text = ((ListView)obj).Columns[i].Text.Replace(ConstVars.symbolAsc, "");
-                ((ListView)obj).Columns[i].Text = ((ListView)obj).Columns[i].Text.Replace(ConstVars.symbolDesc, "");
+                listView.Columns[i].Text = listView.Columns[i].Text.Replace(ConstVars.symbolAsc, "");
+                listView.Columns[i].Text = listView.Columns[i].Text.Replace(ConstVars.symbolDesc, "");
             }
 
-            if (((ListView)obj).Sorting == SortOrder.Ascending || ((ListView)obj).Sorting == SortOrder.None)
+            if (listView.Sorting == SortOrder.Ascending || listView.Sorting == SortOrder.None)
             {
-                ((ListView)obj).ListViewItemSorter = new MyListViewComparer(colIndex, ConstVars.sortDesc);
-                ((ListView)obj).Sorting = SortOrder.Descending;
+                listView.ListViewItemSorter = new MyListViewComparer(colIndex, ConstVars.sortDesc);
+                listView.Sorting = SortOrder.Descending;
 
-                ((ListView)obj).Columns[colIndex].Text = ((ListView)obj).Columns[colIndex].Text + ConstVars.symbolDesc;
+                listView.Columns[colIndex].Text = listView.Columns[colIndex].Text + ConstVars.symbolDesc;
             }
             else
             {
-                ((ListView)obj).ListViewItemSorter = new MyListViewComparer(colIndex, ConstVars.sortAsc);
-                ((ListView)obj).Sorting = SortOrder.Ascending;
+                listView.ListViewItemSorter = new MyListViewComparer(colIndex, ConstVars.sortAsc);
+                listView.Sorting = SortOrder.Ascending;
 
-                ((ListView)obj).Columns[colIndex].Text = ((ListView)obj).Columns[colIndex].Text + ConstVars.symbolAsc;
+                listView.Columns[colIndex].Text = listView.Columns[colIndex].Text + ConstVars.symbolAsc;
             }
 
-            ((ListView)obj).Sort();
-            ((ListView)obj).ListViewItemSorter = null;
+            listView.Sort();
+            listView.ListViewItemSorter = null;
         }
     }
 }

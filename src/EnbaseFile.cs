@@ -42,9 +42,8 @@ namespace DEVS_Main_Window
                 {
                     for (int i = 0; i < files.Length; i++)
                     {
-                        FileInform fileInfo = new FileInform();
-                        string fileName = files[i].Name.ToString();
-                        fileInfo = GetFileInfo(fileName);
+                        string fileName = files[i].Name;
+                        FileInform fileInfo = GetFileInfo(fileName);
 
                         // Keys are file names from one folder, so Add cannot meet a duplicate.
                         enbaseDic.Add(fileName, fileInfo);
@@ -84,10 +83,9 @@ namespace DEVS_Main_Window
             List<string> retFileList = new List<string>();
             for (int i = 0; i < enbaseDic.Count; i++)
             {
-                FileInform fi = new FileInform();
                 // Relies on Keys and Values listing entries in the same order; each call copies
                 // the whole table, so the loop takes quadratic time.
-                fi = enbaseDic.Values.ToList()[i];
+                FileInform fi = enbaseDic.Values.ToList()[i];
                 if (fi.Ext == ext)
                 {
                     string fileName = enbaseDic.Keys.ToList()[i];

@@ -40,9 +40,8 @@ namespace DEVS_Main_Window
                 {
                     for (int i = 0; i < files.Length; i++)
                     {
-                        FileInform fileInfo = new FileInform();
-                        string fileName = files[i].Name.ToString();
-                        fileInfo = GetFileInfo(fileName);
+                        string fileName = files[i].Name;
+                        FileInform fileInfo = GetFileInfo(fileName);
 
                         exebaseDic.Add(fileName, fileInfo);
                     }
@@ -83,8 +82,7 @@ namespace DEVS_Main_Window
             List<string> retFileList = new List<string>();
             for (int i = 0; i < exebaseDic.Count; i++)
             {
-                FileInform fi = new FileInform();
-                fi = exebaseDic.Values.ToList()[i];
+                FileInform fi = exebaseDic.Values.ToList()[i];
                 if (fi.Ext == ext)
                 {
                     // Only ".xml" is removed from the returned name, so exe entries keep ".exe".

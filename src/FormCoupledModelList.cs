@@ -41,10 +41,7 @@ namespace DEVS_Main_Window
         {
             mbaseDic.Clear();
             ConstVars cVar = new ConstVars();
-            string mbaseFolder = "";
-            DirectoryInfo D = new DirectoryInfo(@".\");
-            FileInfo[] H = D.GetFiles();
-            mbaseFolder = cVar.GetPath(ConstVars.folder.mbase);
+            string mbaseFolder = cVar.GetPath(ConstVars.folder.mbase);
             DirectoryInfo mbasefolder = new DirectoryInfo(mbaseFolder);
             FileInfo[] mbasefile = mbasefolder.GetFiles();
             // An empty folder leaves the dictionary empty and the list blank.
@@ -55,9 +52,8 @@ namespace DEVS_Main_Window
 
             for (int i = 0; i < mbasefile.Length; i++)
             {
-                FileInform fInfo = new FileInform();
-                String fileName = mbasefile[i].Name.ToString();
-                fInfo = GetFileInfo(fileName);
+                String fileName = mbasefile[i].Name;
+                FileInform fInfo = GetFileInfo(fileName);
                 mbaseDic.Add(fileName, fInfo);
             }
         }
@@ -95,9 +91,8 @@ namespace DEVS_Main_Window
         FileInform.modelType GetModelType(string fileName)
         {
             ConstVars cVar = new ConstVars();
-            string mbaseFolder = "";
-            mbaseFolder += cVar.GetPath(ConstVars.folder.mbase) + @"\" + fileName;
-            string[] lines = File.ReadAllLines(mbaseFolder);
+            string mbaseFile = cVar.GetPath(ConstVars.folder.mbase) + @"\" + fileName;
+            string[] lines = File.ReadAllLines(mbaseFile);
             int line_count = lines.Length;
             if (line_count != 0)
             {
@@ -116,8 +111,7 @@ namespace DEVS_Main_Window
         {
             for (int i = 0; i < mbaseDic.Count; i++)
             {
-                FileInform fileInfo = new FileInform();
-                fileInfo = mbaseDic.Values.ToList()[i];
+                FileInform fileInfo = mbaseDic.Values.ToList()[i];
                 // Only headers are listed, so each coupled model appears once even when its source
                 // also matches.
                 if (fileInfo.Ext == FileInform.extensionName.header && fileInfo.Type == FileInform.modelType.coupledModel)
@@ -150,13 +144,10 @@ namespace DEVS_Main_Window
             string simulationModelName = (string)lstCoupledModel.Items[Index];
 
             // target model compiling
-            ConstVars cVar = new ConstVars();
-            string projectFolder = cVar.GetPath(ConstVars.folder.project);
-
             CompileCoupledModel(simulationModelName);
 
             // Closes with OK once compilation returns, whatever CompileCoupledModel reports.
-            this.DialogResult = System.Windows.Forms.DialogResult.OK;
+            this.DialogResult = DialogResult.OK;
             this.Close();
         }
 
@@ -224,8 +215,7 @@ namespace DEVS_Main_Window
             // open mbase file 
             // find included model files
             ConstVars cVar = new ConstVars();
-            string mbaseFile = "";
-            mbaseFile += cVar.GetPath(ConstVars.folder.mbase) + @"\" + fileName + ".m.h";
+            string mbaseFile = cVar.GetPath(ConstVars.folder.mbase) + @"\" + fileName + ".m.h";
             string[] lines = File.ReadAllLines(mbaseFile);
             string tmpString;
             int count_line = lines.Length;

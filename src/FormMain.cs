@@ -40,7 +40,7 @@ namespace DEVS_Main_Window
 
         private void btnSimulation_Click(object sender, EventArgs e)
         {
-            DEVS_Main_Window.FormSimulation formSimulation = new DEVS_Main_Window.FormSimulation();
+            FormSimulation formSimulation = new FormSimulation();
             formSimulation.ShowDialog();
             formSimulation.BringToFront();
             formSimulation.Dispose();

@@ -225,10 +225,8 @@ namespace DEVS_Main_Window
         private void UpdateExeListView(string item)
         {
             this.RemoveListView(lstExe);
-            List<string> tempFileListExe = new List<string>();
-
             ExebaseFile exeFile = new ExebaseFile();
-            tempFileListExe = exeFile.GetexebaseFileList(FileInform.extensionName.exe);
+            List<string> tempFileListExe = exeFile.GetexebaseFileList(FileInform.extensionName.exe);
             SetListView(lstExe, tempFileListExe, "exebase");
 
             MbaseFile dllFile = new MbaseFile();
@@ -271,10 +269,9 @@ namespace DEVS_Main_Window
         private void UpdateMbaseListBox()
         {
             MbaseFile om = new MbaseFile();
-            List<string> tempFileListMbase = new List<string>();
 
             this.RemoveListBox(lstMbase);
-            tempFileListMbase = om.GetMbaseFileList(FileInform.extensionName.header);
+            List<string> tempFileListMbase = om.GetMbaseFileList(FileInform.extensionName.header);
             this.SetListBox(lstMbase, tempFileListMbase);
         }
 
@@ -284,10 +281,9 @@ namespace DEVS_Main_Window
         private void UpdateEnbaseListBox()
         {
             EnbaseFile en = new EnbaseFile();
-            List<string> tempFileListEnbase = new List<string>();
 
             this.RemoveListBox(lstEnbase);
-            tempFileListEnbase = en.GetEnbaseFileList(FileInform.extensionName.xmlPes);
+            List<string> tempFileListEnbase = en.GetEnbaseFileList(FileInform.extensionName.xmlPes);
             this.SetListBox(lstEnbase, tempFileListEnbase);
         }
 
@@ -378,8 +374,7 @@ namespace DEVS_Main_Window
             {
                 Hashtable[] info = p.Parse();
 
-                List<string> modelNameList = new List<string>();
-                modelNameList = GetAtomicModelName(info);
+                List<string> modelNameList = GetAtomicModelName(info);
 
                 WriteSource w = new WriteSource(selectedItem);
 
@@ -734,17 +729,9 @@ namespace DEVS_Main_Window
                 processList = Process.GetProcessesByName(exeName);
             }
 
-            bool chkSave = false;
             // ckbSimLogGen is read from this non-UI thread after the simulation ends, so the
             // checkbox state at exit time decides whether the logs are kept.
-            if (ckbSimLogGen.Checked)
-            {
-                chkSave = true;
-            }
-            else
-            {
-                chkSave = false;
-            }
+            bool chkSave = ckbSimLogGen.Checked;
 
             Command cmd = new Command();
             cmd.MoveLogTxt(chkSave, exeName);
@@ -799,11 +786,6 @@ namespace DEVS_Main_Window
             string selectedItem = (string)lstMbase.Items[idx];
             this.runningProgName = selectedItem;
 
-            //constant class 객체 생성
-            ConstVars csObj = new ConstVars();
-
-            string projectPath = csObj.GetPath(ConstVars.folder.project);
-
             // Entries already ending in an executable name are run directly, and anything else is
             // compiled first.
             if (selectedItem.Contains(".exe"))
@@ -834,8 +816,7 @@ namespace DEVS_Main_Window
             ConstVars csObj = new ConstVars();
 
             ProcessStartInfo _start = new ProcessStartInfo();
-            // FileName starts empty, so this is simply the test folder plus the file name.
-            _start.FileName = _start.FileName + csObj.GetPath(ConstVars.folder.test) + @"\" + mbaseFile;
+            _start.FileName = csObj.GetPath(ConstVars.folder.test) + @"\" + mbaseFile;
             Process.Start(_start);
         }
 
@@ -934,18 +915,13 @@ namespace DEVS_Main_Window
             }
             string selectedItem = (string)lstEnbase.Items[idx];
 
-            //constant class 객체 생성
-            ConstVars csObj = new ConstVars();
-            string projectExePath = csObj.GetPath(ConstVars.folder.project);
-
             XmlParsing p = new XmlParsing(selectedItem + ".xml");
 
             if (p.IsPureTree())
             {
                 Hashtable[] info = p.Parse();
 
-                List<string> modelNameList = new List<string>();
-                modelNameList = GetAtomicModelName(info);
+                List<string> modelNameList = GetAtomicModelName(info);
 
                 WriteSource w = new WriteSource(selectedItem);
 

@@ -64,8 +64,7 @@ namespace DEVS_Main_Window
 
                 for (int i = 0; i < fileInfo.Length; i++)
                 {
-                    FileInform _FileInform = new FileInform();
-                    string filename = fileInfo[i].Name.ToString();
+                    string filename = fileInfo[i].Name;
 
                     // The runtime libraries are never indexed.
                     if (CheckLibraryFiles(filename))
@@ -74,12 +73,12 @@ namespace DEVS_Main_Window
                     if (mbaseDic.ContainsKey(filename))
                         continue;
 
-                    _FileInform = GetFileInfo(path, filename);
+                    FileInform _FileInform = GetFileInfo(path, filename);
                     mbaseDic.Add(filename, _FileInform);
                 }
             }
 
-            catch (Exception ex)
+            catch (Exception)
             {
 
             }
@@ -147,11 +146,7 @@ namespace DEVS_Main_Window
         private modelType GetModelType( ConstVars.folder path, string fileName )
         {
             ConstVars _ConstVars = new ConstVars();
-            string pathMbase = "";
-
-            {
-                pathMbase = pathMbase + _ConstVars.GetPath(path) + "\\" + fileName;
-            }
+            string pathMbase = _ConstVars.GetPath(path) + "\\" + fileName;
             
             // The file is read from the folder it was listed in. A read failure throws and ends the
             // current folder scan.
@@ -189,8 +184,7 @@ namespace DEVS_Main_Window
             // dictionary in the same order.
             for( int i = 0; i < mbaseDic.Count; i++ )
             {
-                FileInform fileInfo = new FileInform();
-                fileInfo = mbaseDic.Values.ToList()[i];
+                FileInform fileInfo = mbaseDic.Values.ToList()[i];
 
                 switch ( ext )
                 {

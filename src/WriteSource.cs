@@ -66,7 +66,7 @@ namespace DEVS_Main_Window
         {
             // An absolute path keeps the generated program independent of its own working
             // directory.
-            string projectPath_Trans = System.IO.Path.GetFullPath(projectPath);
+            string projectPath_Trans = Path.GetFullPath(projectPath);
 
             string TransformCPP =
                 "#include <iostream>" + Enter +
@@ -211,9 +211,7 @@ namespace DEVS_Main_Window
         public string WriteMbaseCpp( List<string> AtomicModelNameList )
         {
             // cppFile
-            string cppContent = "";
-
-            cppContent =
+            string cppContent =
                 "#include \"mbase.h\"" + Enter + Enter +
                 "MBASE::MBASE()" + Enter + "{" + Enter;
 
@@ -335,7 +333,7 @@ namespace DEVS_Main_Window
                 }
 
             }
-            catch (System.Exception ex)
+            catch (System.Exception)
             {
                 if (sw != null)
                     sw.Close();
