@@ -10,8 +10,8 @@ namespace DEVS_Main_Window
         private System.Windows.Forms.Button btnSesEditor;
         private System.Windows.Forms.Button btnAnimation;
         private System.Windows.Forms.Button btnSimulation;
-        private System.Windows.Forms.Button button1;
-        private System.Windows.Forms.Label label1;
+        private System.Windows.Forms.Button btnCore;
+        private System.Windows.Forms.Label lbVersion;
         private System.ComponentModel.IContainer components = null;
 
         public FormMain()
@@ -49,7 +49,7 @@ namespace DEVS_Main_Window
         /// <summary>
         /// The Core button opens the project file through the shell association for .vcxproj.
         /// </summary>
-        private void button1_Click(object sender, EventArgs e)
+        private void btnCore_Click(object sender, EventArgs e)
         {
             Process.Start(@"..\projects\simparc-vs\simparc.vcxproj");
         }
@@ -68,8 +68,8 @@ namespace DEVS_Main_Window
             this.btnSesEditor = new System.Windows.Forms.Button();
             this.btnAnimation = new System.Windows.Forms.Button();
             this.btnSimulation = new System.Windows.Forms.Button();
-            this.button1 = new System.Windows.Forms.Button();
-            this.label1 = new System.Windows.Forms.Label();
+            this.btnCore = new System.Windows.Forms.Button();
+            this.lbVersion = new System.Windows.Forms.Label();
             this.SuspendLayout();
             // 
             // btnSesEditor
@@ -106,27 +106,27 @@ namespace DEVS_Main_Window
             this.btnSimulation.UseVisualStyleBackColor = true;
             this.btnSimulation.Click += new System.EventHandler(this.btnSimulation_Click);
             // 
-            // button1
+            // btnCore
             // 
-            this.button1.Font = new System.Drawing.Font("굴림", 14.25F, System.Drawing.FontStyle.Bold);
-            this.button1.Location = new System.Drawing.Point(605, 68);
-            this.button1.Name = "button1";
-            this.button1.Size = new System.Drawing.Size(168, 133);
-            this.button1.TabIndex = 1;
-            this.button1.Text = "Core";
-            this.button1.UseVisualStyleBackColor = true;
-            this.button1.Click += new System.EventHandler(this.button1_Click);
+            this.btnCore.Font = new System.Drawing.Font("굴림", 14.25F, System.Drawing.FontStyle.Bold);
+            this.btnCore.Location = new System.Drawing.Point(605, 68);
+            this.btnCore.Name = "btnCore";
+            this.btnCore.Size = new System.Drawing.Size(168, 133);
+            this.btnCore.TabIndex = 1;
+            this.btnCore.Text = "Core";
+            this.btnCore.UseVisualStyleBackColor = true;
+            this.btnCore.Click += new System.EventHandler(this.btnCore_Click);
             // 
-            // label1
+            // lbVersion
             // 
-            this.label1.AutoSize = true;
-            this.label1.Font = new System.Drawing.Font("Times New Roman", 9.75F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
-            this.label1.ForeColor = System.Drawing.SystemColors.AppWorkspace;
-            this.label1.Location = new System.Drawing.Point(513, 242);
-            this.label1.Name = "label1";
-            this.label1.Size = new System.Drawing.Size(80, 15);
-            this.label1.TabIndex = 2;
-            this.label1.Text = "Version 2.12.1";
+            this.lbVersion.AutoSize = true;
+            this.lbVersion.Font = new System.Drawing.Font("Times New Roman", 9.75F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.lbVersion.ForeColor = System.Drawing.SystemColors.AppWorkspace;
+            this.lbVersion.Location = new System.Drawing.Point(513, 242);
+            this.lbVersion.Name = "lbVersion";
+            this.lbVersion.Size = new System.Drawing.Size(80, 15);
+            this.lbVersion.TabIndex = 2;
+            this.lbVersion.Text = "Version 2.12.1";
             // 
             // FormMain
             // 
@@ -134,8 +134,8 @@ namespace DEVS_Main_Window
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             this.AutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowAndShrink;
             this.ClientSize = new System.Drawing.Size(605, 266);
-            this.Controls.Add(this.label1);
-            this.Controls.Add(this.button1);
+            this.Controls.Add(this.lbVersion);
+            this.Controls.Add(this.btnCore);
             this.Controls.Add(this.btnSimulation);
             this.Controls.Add(this.btnAnimation);
             this.Controls.Add(this.btnSesEditor);

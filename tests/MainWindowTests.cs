@@ -39,7 +39,7 @@ namespace DEVS_Main_Window.Tests
             using (FormMain form = new FormMain())
             {
                 layout.Script(Path.Combine(layout.Projects, "simparc-vs", "simparc.vcxproj"));
-                Ui.Click(form, "button1_Click");
+                Ui.Click(form, "btnCore_Click");
                 Assert.True(Ui.WaitFor(() => File.Exists(Path.Combine(layout.Projects, "simparc-vs", "marker"))));
             }
         }
