@@ -19,7 +19,7 @@ namespace DEVS_Main_Window {
 
         //this value is not affect by cpu architecture
         private const string fileName = "cmd";
-        private const string vsBinPath = @"set path=%path%;C:\MinGW\bin;C:\MinGW\msys\1.0\bin";  //set path
+        private const string setPathCommand = @"set path=%path%;C:\MinGW\bin;C:\MinGW\msys\1.0\bin";  //set path
 
         private const string vcvars32File = @"vcvars32.bat";
 
@@ -103,8 +103,8 @@ namespace DEVS_Main_Window {
             }
         }
 
-        //execute vcvars32 file
-        private void ExecuteVcvars32File() {
+        //start cmd with the MinGW path, in the project folder
+        private void StartCmd() {
             
 
             // The start info must be set here, after OpenCmd has turned on redirection, or the
@@ -112,7 +112,7 @@ namespace DEVS_Main_Window {
             pro.StartInfo = proInfo;
             pro.Start();
 
-            pro.StandardInput.Write(vsBinPath + Environment.NewLine);
+            pro.StandardInput.Write(setPathCommand + Environment.NewLine);
             // The path is quoted so project folders with spaces still work; the g++ command then
             // runs with the project folder as its working directory.
             pro.StandardInput.Write(@"cd """ + projectPath + @"""" + Environment.NewLine);
@@ -120,7 +120,7 @@ namespace DEVS_Main_Window {
 
         //compile executable file (transformation file)
         public string CompileTransformation() {
-            ExecuteVcvars32File();
+            StartCmd();
 
             //this string is for send compile command (transformation command)
             string strMessage = GetCompileCommand(compileMode.Transformation);
@@ -143,7 +143,7 @@ namespace DEVS_Main_Window {
 
         //compile executable file
         public string CompileModelTest(string mbase) {
-            ExecuteVcvars32File();
+            StartCmd();
 
             // Model test builds only baseName.m.cpp, so any list left over from an earlier call is
             // dropped.
@@ -169,7 +169,7 @@ namespace DEVS_Main_Window {
 
         //compile executable file
         public string CompileCoupledModel(List<string> fileList) {
-            ExecuteVcvars32File();
+            StartCmd();
 
             // The caller's list is stored, not copied, so later changes to it affect the next
             // command built here.
@@ -213,32 +213,32 @@ namespace DEVS_Main_Window {
                     break;
 
                 case compileMode.Transformation:
-                    List<String> duffList = new List<String>();
+                    List<String> modelBaseList = new List<String>();
                     for(int i=0; i<mbaseList.Count; i++)
                     {
-                        string DuffBase = mbaseList[i];
+                        string modelBase = mbaseList[i];
                         // "[Br]" names are reduced to a base name: digits and "Br" are removed,
                         // then the first two characters (the bracket pair), then everything from
                         // '&' on.
-                        if (DuffBase.IndexOf("[Br]") != -1)
+                        if (modelBase.IndexOf("[Br]") != -1)
                         {
-                            DuffBase = Regex.Replace(DuffBase, @"\d", "");
-                            DuffBase = Regex.Replace(DuffBase, "Br", "");
-                            DuffBase = DuffBase.Remove(0, 2);
-                            if(DuffBase.IndexOf("&") != -1)
-                                DuffBase = DuffBase.Remove(DuffBase.IndexOf('&'), DuffBase.Length-DuffBase.IndexOf('&'));
+                            modelBase = Regex.Replace(modelBase, @"\d", "");
+                            modelBase = Regex.Replace(modelBase, "Br", "");
+                            modelBase = modelBase.Remove(0, 2);
+                            if(modelBase.IndexOf("&") != -1)
+                                modelBase = modelBase.Remove(modelBase.IndexOf('&'), modelBase.Length-modelBase.IndexOf('&'));
                         }
 
                         // Several entries can reduce to the same base, so each .m.cpp is added
                         // once; a repeat would give duplicate symbols at link time.
-                        if (duffList.Contains(DuffBase))
+                        if (modelBaseList.Contains(modelBase))
                         {
                             continue;
                         }
                         else
                         {
-                            compileCommand += @""".\mbase\" + DuffBase + @".m.cpp"" ";
-                            duffList.Add(DuffBase);
+                            compileCommand += @""".\mbase\" + modelBase + @".m.cpp"" ";
+                            modelBaseList.Add(modelBase);
                         }
 
                     }
@@ -255,7 +255,7 @@ namespace DEVS_Main_Window {
         private string GetLinkCommand(compileMode compile) {
             string linkCommand;
 
-            // Builds a separate object-file link line; nothing shown calls it.
+            // Builds a separate object-file link line; nothing calls it.
             linkCommand = @"g++ -o " + baseName + @".exe " + baseName + @".o mbase.o ";
 
             switch (compile) {
@@ -271,20 +271,20 @@ namespace DEVS_Main_Window {
                     break;
 
                 case compileMode.Transformation:
-                    List<String> duffList = new List<String>();
+                    List<String> modelBaseList = new List<String>();
                     for (int i = 0; i < mbaseList.Count; i++)
                     {
-                        string DuffBase = mbaseList[i];
-                        DuffBase = Regex.Replace(DuffBase, @"\d", "");
+                        string modelBase = mbaseList[i];
+                        modelBase = Regex.Replace(modelBase, @"\d", "");
 
-                        if (duffList.Contains(DuffBase))
+                        if (modelBaseList.Contains(modelBase))
                         {
                             continue;
                         }
                         else
                         {
-                            linkCommand += @".\mbase\" + DuffBase + @".m.cpp ";
-                            duffList.Add(DuffBase);
+                            linkCommand += @".\mbase\" + modelBase + @".m.cpp ";
+                            modelBaseList.Add(modelBase);
                         }
                     
                     }

@@ -21,10 +21,10 @@ namespace DEVS_Main_Window
             ConstVars cv = new ConstVars();
             exebasePath = cv.GetPath(ConstVars.folder.exebase);
 
-            SetexebaseDic();
+            SetExebaseDic();
         }
 
-        private void SetexebaseDic()
+        private void SetExebaseDic()
         {
             // Cleared first so files deleted since the last scan do not stay listed.
             exebaseDic.Clear();
@@ -77,7 +77,7 @@ namespace DEVS_Main_Window
             return rt;
         }
 
-        public List<string> GetexebaseFileList(extensionName ext)
+        public List<string> GetExebaseFileList(extensionName ext)
         {
             List<string> retFileList = new List<string>();
             for (int i = 0; i < exebaseDic.Count; i++)

@@ -42,17 +42,17 @@ namespace DEVS_Main_Window
             mbaseDic.Clear();
             ConstVars cVar = new ConstVars();
             string mbaseFolder = cVar.GetPath(ConstVars.folder.mbase);
-            DirectoryInfo mbasefolder = new DirectoryInfo(mbaseFolder);
-            FileInfo[] mbasefile = mbasefolder.GetFiles();
+            DirectoryInfo mbaseDirectory = new DirectoryInfo(mbaseFolder);
+            FileInfo[] mbaseFiles = mbaseDirectory.GetFiles();
             // An empty folder leaves the dictionary empty and the list blank.
-            if (mbasefile.Length == 0)
+            if (mbaseFiles.Length == 0)
             {
                 return;
             }
 
-            for (int i = 0; i < mbasefile.Length; i++)
+            for (int i = 0; i < mbaseFiles.Length; i++)
             {
-                String fileName = mbasefile[i].Name;
+                String fileName = mbaseFiles[i].Name;
                 FileInform fInfo = GetFileInfo(fileName);
                 mbaseDic.Add(fileName, fInfo);
             }
@@ -185,10 +185,10 @@ namespace DEVS_Main_Window
             Command command = new Command(mbaseFile);
             command.OpenCmd();
 
-            string strExeFile = command.CompileCoupledModel(finalSrcList);
+            string strCompileErrors = command.CompileCoupledModel(finalSrcList);
 
             command.DeleteObjFiles();
-            if (command.MoveExecutableFile(Command.compileMode.coupledModel, strExeFile)) return true;
+            if (command.MoveExecutableFile(Command.compileMode.coupledModel, strCompileErrors)) return true;
             else return false;
 
         }
@@ -241,7 +241,7 @@ namespace DEVS_Main_Window
             return false;
         }
 
-        public ListBox Get_Item()
+        public ListBox GetCoupledModelListBox()
         {
             return lstCoupledModel;
         }

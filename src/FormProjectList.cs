@@ -67,9 +67,9 @@ namespace DEVS_Main_Window
                 }
             }
 
-            ComponentObject lstView = new ComponentObject();
+            ComponentObject componentObject = new ComponentObject();
             // Sorts by column 1, the creation-date text, right after the list is filled.
-            lstView.SetListViewSort( lstProjectList, 1 );
+            componentObject.SetListViewSort( lstProjectList, 1 );
         }
         
         private void lstProjectList_DoubleClick( object sender, EventArgs e )
@@ -121,8 +121,8 @@ namespace DEVS_Main_Window
 
         private void lstProjectList_ColumnClick( object sender, ColumnClickEventArgs e )
         {
-            ComponentObject lstView = new ComponentObject();
-            lstView.SetListViewSort(this.lstProjectList, e.Column);
+            ComponentObject componentObject = new ComponentObject();
+            componentObject.SetListViewSort(this.lstProjectList, e.Column);
         }
 
         protected override void Dispose( bool disposing )

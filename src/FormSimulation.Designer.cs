@@ -332,7 +332,7 @@ namespace DEVS_Main_Window
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
             this.Tag = "";
             this.Text = "Simulation";
-            this.Load += new System.EventHandler(this.FormMain_Load);
+            this.Load += new System.EventHandler(this.FormSimulation_Load);
             this.grbDebug.ResumeLayout(false);
             this.grbDebug.PerformLayout();
             this.tabPageTransformation.ResumeLayout(false);

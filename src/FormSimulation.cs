@@ -60,13 +60,13 @@ namespace DEVS_Main_Window
         }
         #endregion
 
-        #region FormMain 폼 로드 및 초기화
+        #region FormSimulation 폼 로드 및 초기화
         /// <summary>
         /// 폼 로드 합니다.
         /// </summary>
         /// <param name="sender"></param>
         /// <param name="e"></param>
-        private void FormMain_Load(object sender, EventArgs e)
+        private void FormSimulation_Load(object sender, EventArgs e)
         {
             InitializeWindow();
 
@@ -226,7 +226,7 @@ namespace DEVS_Main_Window
         {
             this.RemoveListView(lstExe);
             ExebaseFile exeFile = new ExebaseFile();
-            List<string> tempFileListExe = exeFile.GetexebaseFileList(FileInform.extensionName.exe);
+            List<string> tempFileListExe = exeFile.GetExebaseFileList(FileInform.extensionName.exe);
             SetListView(lstExe, tempFileListExe, "exebase");
 
             MbaseFile dllFile = new MbaseFile();
@@ -395,13 +395,13 @@ namespace DEVS_Main_Window
                 Command cmd = new Command(projectExePath, selectedItem, modelNameList);
                 cmd.OpenCmd();
 
-                string exeFileName = cmd.CompileTransformation();
+                string compileErrors = cmd.CompileTransformation();
 
                 // Object files are removed before the executable is moved.
                 cmd.DeleteObjFiles();
 
                 //opencmd로 명령줄 연결되어있는 것 다 닫아주고 for문 돌면서 exe 파일을 target경로 설정된대로 잘 찾아서 이동시킨다.
-                cmd.MoveExecutableFile(Command.compileMode.Transformation, exeFileName);
+                cmd.MoveExecutableFile(Command.compileMode.Transformation, compileErrors);
 
                 // Switches to the Simulation tab so the new executable is visible in the refreshed
                 // list.
@@ -848,12 +848,12 @@ namespace DEVS_Main_Window
             Command cmd = new Command(mbaseFile);
             cmd.OpenCmd();
 
-            string exeFile = cmd.CompileModelTest(mbaseFile);
+            string compileErrors = cmd.CompileModelTest(mbaseFile);
 
             cmd.DeleteObjFiles();
 
             //opencmd로 명령줄 연결되어있는 것 다 닫아주고 for문 돌면서 exe 파일을 target경로 설정된대로 잘 찾아서 이동시킨다.
-            if (cmd.MoveExecutableFile(Command.compileMode.modelTest, exeFile))
+            if (cmd.MoveExecutableFile(Command.compileMode.modelTest, compileErrors))
                 return true;
             else return false;
         }
@@ -873,14 +873,14 @@ namespace DEVS_Main_Window
                 return;
             }
 
-            FormCoupledModelList x = new FormCoupledModelList();
-            x.BringToFront();
-            if (x.ShowDialog() == DialogResult.OK)
+            FormCoupledModelList formCoupledModelList = new FormCoupledModelList();
+            formCoupledModelList.BringToFront();
+            if (formCoupledModelList.ShowDialog() == DialogResult.OK)
             {
                 // itemName keeps its previous value when the dialog returns OK with no selection,
                 // so the last compiled model is refocused.
-                if (x.Get_Item().SelectedItem != null)
-                    itemName = x.Get_Item().SelectedItem.ToString();
+                if (formCoupledModelList.GetCoupledModelListBox().SelectedItem != null)
+                    itemName = formCoupledModelList.GetCoupledModelListBox().SelectedItem.ToString();
                 this.UpdateExeListView(itemName);
             }
         }

@@ -39,7 +39,7 @@ namespace DEVS_Main_Window
             try
             {
                 ConstVars _ConstVars = new ConstVars();
-                string Path = "";
+                string folderPath = "";
 
                 // The current-directory listing is only a default; both enum values replace it.
                 DirectoryInfo _DirectoryInfo = new DirectoryInfo(".\\");
@@ -48,13 +48,13 @@ namespace DEVS_Main_Window
                 switch (path)
                 {
                     case ConstVars.folder.mbase:
-                        Path = _ConstVars.GetPath(ConstVars.folder.mbase);
-                        _DirectoryInfo = new DirectoryInfo(Path);
+                        folderPath = _ConstVars.GetPath(ConstVars.folder.mbase);
+                        _DirectoryInfo = new DirectoryInfo(folderPath);
                         fileInfo = _DirectoryInfo.GetFiles();
                         break;
                     case ConstVars.folder.test:
-                        Path = _ConstVars.GetPath(ConstVars.folder.test);
-                        _DirectoryInfo = new DirectoryInfo(Path);
+                        folderPath = _ConstVars.GetPath(ConstVars.folder.test);
+                        _DirectoryInfo = new DirectoryInfo(folderPath);
                         fileInfo = _DirectoryInfo.GetFiles();
                         break;
                 }

@@ -359,7 +359,7 @@ namespace DEVS_Main_Window
             string fileEnd = _ConstVars.GetPath(ConstVars.folder.project);
 
             string movePath = null, moveToPath = null;
-            FileInfo file = null, fileToMove = null;
+            FileInfo file = null, destinationFile = null;
 
             switch( type )
             {
@@ -368,10 +368,10 @@ namespace DEVS_Main_Window
                     movePath = fileStart + baseName + ".cpp";
                     moveToPath = fileEnd + "\\" + baseName + ".cpp";
                     file = new FileInfo(movePath);
-                    fileToMove = new FileInfo(moveToPath);
+                    destinationFile = new FileInfo(moveToPath);
                     // The existing target is deleted first because FileInfo.MoveTo throws when the
                     // destination exists.
-                    if (fileToMove.Exists) fileToMove.Delete();
+                    if (destinationFile.Exists) destinationFile.Delete();
 
                     // When the source is missing, nothing is moved, but the earlier target is
                     // already deleted.
@@ -386,8 +386,8 @@ namespace DEVS_Main_Window
                     movePath = fileStart + baseName + ".cpp";
                     moveToPath = fileEnd + "\\" + baseName + ".cpp";
                     file = new FileInfo(movePath);
-                    fileToMove = new FileInfo(moveToPath);
-                    if (fileToMove.Exists) fileToMove.Delete();
+                    destinationFile = new FileInfo(moveToPath);
+                    if (destinationFile.Exists) destinationFile.Delete();
 
                     if (file.Exists)
                         file.MoveTo(moveToPath);
@@ -400,8 +400,8 @@ namespace DEVS_Main_Window
                     movePath = fileStart + ConstVars.mbaseCppFileName;
                     moveToPath = fileEnd + "\\" + ConstVars.mbaseCppFileName;
                     file = new FileInfo(movePath);
-                    fileToMove = new FileInfo(moveToPath);
-                    if (fileToMove.Exists) fileToMove.Delete();
+                    destinationFile = new FileInfo(moveToPath);
+                    if (destinationFile.Exists) destinationFile.Delete();
 
                     if (file.Exists)
                         file.MoveTo(moveToPath);
@@ -414,8 +414,8 @@ namespace DEVS_Main_Window
                     movePath = fileStart + ConstVars.mbaseHeaderFileName;
                     moveToPath = fileEnd + "\\" + ConstVars.mbaseHeaderFileName;
                     file = new FileInfo(movePath);
-                    fileToMove = new FileInfo(moveToPath);
-                    if (fileToMove.Exists) fileToMove.Delete();
+                    destinationFile = new FileInfo(moveToPath);
+                    if (destinationFile.Exists) destinationFile.Delete();
 
                     if (file.Exists)
                         file.MoveTo(moveToPath);

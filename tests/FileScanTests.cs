@@ -46,7 +46,7 @@ namespace DEVS_Main_Window.Tests
                 Assert.DoesNotContain("libstdc++-6.dll", indexed);
 
                 using (FormCoupledModelList dialog = new FormCoupledModelList())
-                    Assert.Equal(new[] { "COUPLED" }, Ui.Items(dialog.Get_Item()));
+                    Assert.Equal(new[] { "COUPLED" }, Ui.Items(dialog.GetCoupledModelListBox()));
             }
         }
 
@@ -66,9 +66,9 @@ namespace DEVS_Main_Window.Tests
                 Assert.Equal(new[] { "D.exe" }, enbase.GetEnbaseFileList(FileInform.extensionName.exe));
 
                 ExebaseFile exebase = new ExebaseFile();
-                Assert.Equal(new[] { "A[p]", "B[P]" }, exebase.GetexebaseFileList(FileInform.extensionName.xmlPes).OrderBy(n => n));
-                Assert.Equal(new[] { "C" }, exebase.GetexebaseFileList(FileInform.extensionName.xmlSes));
-                Assert.Equal(new[] { "D.exe" }, exebase.GetexebaseFileList(FileInform.extensionName.exe));
+                Assert.Equal(new[] { "A[p]", "B[P]" }, exebase.GetExebaseFileList(FileInform.extensionName.xmlPes).OrderBy(n => n));
+                Assert.Equal(new[] { "C" }, exebase.GetExebaseFileList(FileInform.extensionName.xmlSes));
+                Assert.Equal(new[] { "D.exe" }, exebase.GetExebaseFileList(FileInform.extensionName.exe));
             }
         }
 
